@@ -1,0 +1,214 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using Mono.Data.Sqlite;
+using System.Data;
+using UnityScript.Lang;
+using System.IO;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Wraps one SQLite connection. Each query overwrites dbcmd and reader, so CloseDB closes only
+/// those from the last call.
+/// </summary>
+[System.Serializable]
+public class dbAccess {
+	private string connection;
+	private IDbConnection dbcon;
+	private IDbCommand dbcmd;
+	private IDataReader reader;
+
+	public dbAccess() {
+	}
+
+	/// <summary>
+	/// The file name p is resolved against a platform-specific folder. This must run before any
+	/// other method, because dbcon is null until then.
+	/// </summary>
+	public virtual void OpenDB(string p) {
+		if(Application.platform == RuntimePlatform.IPhonePlayer) {
+			// On iOS, bundled raw files sit under the data path and are opened in place.
+			connection = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("URI=file:", Application.dataPath), "/Raw/"), p);
+			Debug.Log(RuntimeServices.op_Addition("Connection String = ", connection));
+		} else if(Application.platform == RuntimePlatform.Android) {
+			// On Android, assets are packed inside the package and cannot be opened by SQLite
+			// directly. The file is read through WWW and copied to persistent storage, overwriting
+			// any earlier copy on every open.
+			string filepath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), p);
+			WWW wwwfile = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("jar:file://", Application.dataPath), "!/assets/"), p));
+			// The bytes are not available until isDone, so this blocks the calling frame until the
+			// read finishes.
+			do {} while (!wwwfile.isDone);
+			File.WriteAllBytes(filepath, wwwfile.bytes);
+			connection = RuntimeServices.op_Addition("URI=file:", filepath);
+		} else {
+			// Other platforms, including the editor, open the file directly from StreamingAssets.
+			connection = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("URI=file:", Application.streamingAssetsPath), "/"), p);
+		}
+		this.dbcon = new SqliteConnection(connection);
+		this.dbcon.Open();
+	}
+	
+	/// <summary>
+	/// Each row becomes an ArrayList of its column values in table order. An empty table gives an
+	/// empty list.
+	/// </summary>
+	public virtual ArrayList ReadFullTable(string tableName) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition("SELECT * FROM ", tableName);
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+		ArrayList ary = new ArrayList();
+		while (reader.Read()) {
+			ArrayList add = new ArrayList();
+			for (int i = 0; i < reader.FieldCount; i++) {
+				add.Add(reader.GetValue(i));
+			}
+			ary.Add(add);
+		}
+		return ary;
+	}
+	
+	public virtual string[] heartModelReadDB(string tableName, int heartModelId) {
+		string sqlQuery = null;
+		// Only the id is bound as a parameter; the table name is placed into the SQL text as
+		// given.
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		IDbDataParameter idParam = dbcmd.CreateParameter();
+		idParam.ParameterName = "@id";
+		idParam.Value = heartModelId;
+		dbcmd.Parameters.Add(idParam);
+		reader = dbcmd.ExecuteReader();
+		string kindName = (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
+		return new string[]{kindName};
+		
+	}
+	
+	public virtual string heartModelPinReadDB(string tableName, int heartModelPinId) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		IDbDataParameter idParam = dbcmd.CreateParameter();
+		idParam.ParameterName = "@id";
+		idParam.Value = heartModelPinId;
+		dbcmd.Parameters.Add(idParam);
+		reader = dbcmd.ExecuteReader();
+		return (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
+		
+	}
+	
+	/// <summary>
+	/// Each id is wrapped in its own one-element ArrayList, giving the same shape as a
+	/// ReadFullTable row.
+	/// </summary>
+	public virtual ArrayList selectedHeartModelPinsReadDB(string tableName, int heartModelId) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT id FROM ", tableName), " WHERE heartModelId = @heartModelId");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		IDbDataParameter idParam = dbcmd.CreateParameter();
+		idParam.ParameterName = "@heartModelId";
+		idParam.Value = heartModelId;
+		dbcmd.Parameters.Add(idParam);
+		reader = dbcmd.ExecuteReader();
+		
+		ArrayList pinIds = new ArrayList();
+		while(reader.Read()) {
+			ArrayList pinId = new ArrayList();
+			int id = RuntimeServices.UnboxInt32(reader.GetValue(0));
+			pinId.Add(id);
+			pinIds.Add(pinId);
+		}
+		return pinIds;
+	}
+	
+	/// <summary>
+	/// This removes every row but keeps the table itself.
+	/// </summary>
+	public virtual void DeleteTableContents(string tableName) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition("DELETE FROM ", tableName);
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+	}
+	
+	/// <summary>
+	/// col and colType are parallel, and each needs at least one element. For example,
+	/// ["id","name"] with ["INTEGER","TEXT"] gives CREATE TABLE t(id INTEGER, name TEXT).
+	/// </summary>
+	public virtual void CreateTable(string name, UnityScript.Lang.Array col, UnityScript.Lang.Array colType) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CREATE TABLE ", name), "("), col[0]), " "), colType[0]);
+		for (int i = 1; i < col.length; i++) {
+			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(", ", col[i]), " "), colType[i]));
+		}
+		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+	}
+	
+	/// <summary>
+	/// The value is placed into the SQL as is, so a text value must carry its own quotes, for
+	/// example "'left'".
+	/// </summary>
+	public virtual void InsertIntoSingle(string tableName, string colName, string value) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), "("), colName), ") "), "VALUES ("), value), ")");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+	}
+	
+	/// <summary>
+	/// The columns and values are joined in separate loops, so their counts must match for SQLite
+	/// to accept the statement.
+	/// </summary>
+	public virtual void InsertIntoSpecific(string tableName, UnityScript.Lang.Array col, UnityScript.Lang.Array values) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), "("), col[0]);
+		for (int i = 1; i < col.length; i++) {
+			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", col[i]));
+		}
+		sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(") VALUES (", values[0]));
+		for (int i = 1; i < values.length; i++) {
+			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
+		}
+		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+	}
+	
+	/// <summary>
+	/// The values must cover every column, in table column order.
+	/// </summary>
+	public virtual void InsertInto(string tableName, UnityScript.Lang.Array values) {
+		string sqlQuery = null;
+		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), " VALUES ("), values[0]);
+		for (int i = 1; i < values.length; i++) {
+			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
+		}
+		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		dbcmd = dbcon.CreateCommand();
+		dbcmd.CommandText = sqlQuery;
+		reader = dbcmd.ExecuteReader();
+	}
+	
+	/// <summary>
+	/// This throws if no query has run since OpenDB, because reader and dbcmd are still null.
+	/// </summary>
+	public virtual void CloseDB() {
+		reader.Close();
+		reader = null;
+		dbcmd.Dispose();
+		dbcmd = null;
+		dbcon.Close();
+		dbcon = null;
+	}
+}
