@@ -200,13 +200,10 @@ public class dbAccess {
 		reader = dbcmd.ExecuteReader();
 	}
 	
-	/// <summary>
-	/// This throws if no query has run since OpenDB, because reader and dbcmd are still null.
-	/// </summary>
 	public virtual void CloseDB() {
-		reader.Close();
+		reader?.Close();
 		reader = null;
-		dbcmd.Dispose();
+		dbcmd?.Dispose();
 		dbcmd = null;
 		dbcon.Close();
 		dbcon = null;
