@@ -67,7 +67,7 @@ namespace UnityEngine
 	{
 		public string kind, text, background;
 		public Rect rect;
-		public bool enabled;
+		public bool enabled, clicked;
 		public Color color;
 	}
 
@@ -80,12 +80,16 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style) => Button(position, new GUIContent(text), style);
 
-		/// <summary>True in the frame in which a left press is released inside the button.</summary>
+		/// <summary>
+		/// True in the frame in which a left press is released inside the button, unless a button
+		/// drawn before it in the pass took that release.
+		/// </summary>
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
+			bool taken = drawn.Any(c => c.clicked);
 			Rect at = Draw("Button", position, content.text, style.normal.background);
 			Vector2 mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-			return enabled && Input.GetMouseButtonUp(0) && at.Contains(mouse);
+			return drawn[drawn.Count - 1].clicked = enabled && !taken && Input.GetMouseButtonUp(0) && at.Contains(mouse);
 		}
 
 		public static void Box(Rect position, GUIContent content, GUIStyle style) => Draw("Box", position, content.text, style.normal.background);
