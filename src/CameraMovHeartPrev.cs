@@ -1298,6 +1298,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 					{
 						styleItemName.fontSize--;
 					}
+					GUI.Box(new Rect(itemLabelPosX, itemLabelPosY, itemLabelWidth, itemLabelHeight), heartModelName, styleItemName);
 				}
 				else if (tableName == "heartModel_pins")
 				{
@@ -1307,6 +1308,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 					{
 						styleItemName.fontSize--;
 					}
+					GUI.Box(new Rect(itemLabelPosX, itemLabelPosY, itemLabelWidth, itemLabelHeight), pinName, styleItemName);
 				}
 			}
 		}
@@ -1591,9 +1593,23 @@ public class CameraMovHeartPrev : MonoBehaviour
 							tableName = hit.collider.tag;
 							if (tableName == "heartModels")
 							{
+								heartModelIdString = hit.collider.gameObject.name;
+								heartModelId = int.Parse(heartModelIdString);
+								heartModelName = heartModelReadDB()[0];
+								itemSelected = true;
+								pinSelected = false;
+								hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+								noSelection = false;
 							}
 							else if (tableName == "heartModel_pins")
 							{
+								heartModelPinIdString = hit.collider.gameObject.name;
+								heartModelPinId = int.Parse(heartModelPinIdString);
+								pinName = heartModelPinReadDB();
+								pinSelected = true;
+								itemSelected = false;
+								hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+								noSelection = false;
 							}
 						}
 						else
@@ -1704,9 +1720,23 @@ public class CameraMovHeartPrev : MonoBehaviour
 					tableName = hit.collider.tag;
 					if (tableName == "heartModels")
 					{
+						heartModelIdString = hit.collider.gameObject.name;
+						heartModelId = int.Parse(heartModelIdString);
+						heartModelName = heartModelReadDB()[0];
+						itemSelected = true;
+						pinSelected = false;
+						hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+						noSelection = false;
 					}
 					else if (tableName == "heartModel_pins")
 					{
+						heartModelPinIdString = hit.collider.gameObject.name;
+						heartModelPinId = int.Parse(heartModelPinIdString);
+						pinName = heartModelPinReadDB();
+						pinSelected = true;
+						itemSelected = false;
+						hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+						noSelection = false;
 					}
 				}
 				else

@@ -92,6 +92,8 @@ namespace UnityEngine
 			return drawn[drawn.Count - 1].clicked = enabled && !taken && Input.GetMouseButtonUp(0) && at.Contains(mouse);
 		}
 
+		public static void Box(Rect position, string text, GUIStyle style) => Box(position, new GUIContent(text), style);
+
 		public static void Box(Rect position, GUIContent content, GUIStyle style) => Draw("Box", position, content.text, style.normal.background);
 
 		public static void Box(Rect position, Texture2D image, GUIStyle style) => Draw("Box", position, "", style.normal.background);

@@ -211,6 +211,43 @@ public class ViewerTests
 		Assert.Equal(zoomed.ToString(), CameraPosition.ToString());
 	}
 
+	/// <summary>Where the centre of the item shows, in the example's screen pixels from the top left.</summary>
+	static string At(GameObject item)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(item.transform.position);
+		return $"{p.x:F0} {Screen.height - p.y:F0}";
+	}
+
+	[Theory]
+	[InlineData("OSXPlayer", "click", "1100 600")]
+	[InlineData("Android", "tap", "1700 700")]
+	public void AClickOnAPartTintsItAndShowsItsNameAndAClickOnEmptySpaceDeselects(string platform, string click, string emptySpace)
+	{
+		LoadViewer(platform);
+
+		Run($"{click} {At(Item("4"))}");
+		Assert.Equal("Left ventricle", GUI.drawn.Single(c => c.kind == "Box").text);
+		Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), Item("4").renderer.material.color);
+
+		Run($"{click} {emptySpace}");
+		Assert.DoesNotContain(GUI.drawn, c => c.kind == "Box");
+		Assert.Equal(new Color(1f, 1f, 1f), Item("4").renderer.material.color);
+	}
+
+	[Theory]
+	[InlineData("OSXPlayer", "dblclick")]
+	[InlineData("Android", "dbltap")]
+	public void ADoubleClickOnAPartFramesThatPart(string platform, string doubleClick)
+	{
+		LoadViewer(platform);
+		float allFramed = CameraPosition.z;
+
+		Run($"{doubleClick} {At(Item("4"))}", "wait 20");
+
+		Assert.Equal($"{Screen.width / 2} {Screen.height / 2}", At(Item("4")));
+		Assert.True(CameraPosition.z > allFramed);
+	}
+
 	[Fact]
 	public void FrameAllFramesEverything()
 	{
