@@ -1165,6 +1165,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 				styleButtonPins.normal.background = bgButtonPinsDisabled;
 			}
 			buttonPins = GUI.Button(new Rect(buttonPinsPosX, buttonPinsPosY, styleButtonPins_width, styleButtonPins_height), string.Empty, styleButtonPins);
+			if (RuntimeServices.ToBool(buttonPins))
+			{
+				showHidePins();
+				buttonClicked = true;
+			}
 			if (!allFramed)
 			{
 				styleButtonFrameAll.normal.background = bgButtonFrameAll;

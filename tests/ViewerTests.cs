@@ -249,6 +249,32 @@ public class ViewerTests
 	}
 
 	[Fact]
+	public void ThePinsButtonShowsThePinsAndHidesThemAgain()
+	{
+		LoadViewer();
+
+		Press("bgButtonPinsDisabled");
+		Assert.All(Player.items.Where(i => i.tag == "heartModel_pins"), pin => Assert.True(pin.activeInHierarchy));
+
+		Press("bgButtonPinsDisabled");
+		Assert.All(Player.items.Where(i => i.tag == "heartModel_pins"), pin => Assert.False(pin.activeInHierarchy));
+	}
+
+	[Fact]
+	public void AClickOnAPinShowsItsNameAndADoubleClickFramesIt()
+	{
+		LoadViewer();
+		Press("bgButtonPinsDisabled");
+
+		Run($"click {At(Item("103"))}");
+		Assert.Equal("Ligamentum arteriosum", GUI.drawn.Single(c => c.kind == "Box").text);
+		Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), Item("103").renderer.material.color);
+
+		Run($"dblclick {At(Item("103"))}", "wait 20");
+		Assert.Equal($"{Screen.width / 2} {Screen.height / 2}", At(Item("103")));
+	}
+
+	[Fact]
 	public void FrameAllFramesEverything()
 	{
 		LoadViewer();
