@@ -1477,6 +1477,14 @@ public class CameraMovHeartPrev : MonoBehaviour
 	public virtual void Update()
 	{
 		bool flag = true;
+		if (startGuiFadeOut)
+		{
+			GuiFadeOut();
+		}
+		else if (startGuiFadeIn)
+		{
+			GuiFadeIn();
+		}
 		if (!isTouchDevice)
 		{
 			if (Screen.fullScreen && !fullScreenMode && (dispalyResolution.width != Screen.width || dispalyResolution.height != Screen.height))

@@ -274,6 +274,20 @@ public class ViewerTests
 		Assert.Equal($"{Screen.width / 2} {Screen.height / 2}", At(Item("103")));
 	}
 
+	[Theory]
+	[InlineData("OSXPlayer", "drag 600 400 800 400")]
+	[InlineData("Android", "swipe 900 500 1100 500")]
+	public void TheInterfaceFadesOutWhileAPressLastsAndBackInAfterRelease(string platform, string press)
+	{
+		LoadViewer(platform);
+
+		Run(press);
+		Assert.True(GUI.color.a < 0.5f);
+
+		Run("wait 30");
+		Assert.True(GUI.color.a >= 0.99f);
+	}
+
 	[Fact]
 	public void FrameAllFramesEverything()
 	{
