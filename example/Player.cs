@@ -239,7 +239,7 @@ public static class Player
 		Console.WriteLine($"frame {frames}, {Application.platform}, screen {Screen.width}x{Screen.height}{(Screen.fullScreen ? " full screen" : "")}");
 		foreach (DrawnControl c in GUI.drawn)
 		{
-			Console.WriteLine($"  {c.kind} {c.rect} \"{c.text.Replace("\n", "\\n")}\" {c.background} {(c.enabled ? "" : "disabled")}");
+			Console.WriteLine($"  {c.kind} {c.rect} \"{c.text.Replace("\n", "\\n")}\" {c.background}{(c.enabled ? "" : " disabled")}");
 		}
 		Console.WriteLine($"GUI alpha {GUI.color.a:F1}");
 		Console.WriteLine($"camera {Camera.main.transform.position}, ParentObj {GameObject.Find("ParentObj").transform.position}, CenterObj rotation {GameObject.Find("CenterObj").transform.rotation}");
