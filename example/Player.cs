@@ -216,20 +216,22 @@ public static class Player
 	static void Fingers(float x1, float y1, float x2, float y2, float second)
 	{
 		Vector2[] Place(float x, float y) => second > 0f ? new[] { At(x, y), At(x + second, y) } : new[] { At(x, y) };
-		Touches(TouchPhase.Began, Place(x1, y1));
-		for (int i = 1; i <= Moves; i++) Touches(TouchPhase.Moved, Place(x1 + (x2 - x1) * i / Moves, y1 + (y2 - y1) * i / Moves));
-		Touches(TouchPhase.Ended, Place(x2, y2));
-		Frame();
+		Gesture(t => Place(x1 + (x2 - x1) * t, y1 + (y2 - y1) * t));
 	}
 
 	/// <summary>Two fingers on a line through the point, spreading by the distance, or closing when it is negative.</summary>
 	static void Pinch(float x, float y, float distance)
 	{
 		float start = 50f + Math.Max(0f, -distance) / 2f;
-		Vector2[] Place(float half) => new[] { At(x - half, y), At(x + half, y) };
-		Touches(TouchPhase.Began, Place(start));
-		for (int i = 1; i <= Moves; i++) Touches(TouchPhase.Moved, Place(start + distance / 2f * i / Moves));
-		Touches(TouchPhase.Ended, Place(start + distance / 2f));
+		Gesture(t => new[] { At(x - start - distance / 2f * t, y), At(x + start + distance / 2f * t, y) });
+	}
+
+	/// <summary>The fingers land where place(0) puts them, move over the frames to place(1) and lift.</summary>
+	static void Gesture(Func<float, Vector2[]> place)
+	{
+		Touches(TouchPhase.Began, place(0f));
+		for (int i = 1; i <= Moves; i++) Touches(TouchPhase.Moved, place((float)i / Moves));
+		Touches(TouchPhase.Ended, place(1f));
 		Frame();
 	}
 
