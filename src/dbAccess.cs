@@ -8,8 +8,8 @@ using System.IO;
 using Boo.Lang.Runtime;
 
 /// <summary>
-/// Wraps one SQLite connection. Each query overwrites dbcmd and reader, so CloseDB closes only
-/// those from the last call.
+/// Wraps one SQLite connection. Each query closes the reader of the one before, and CloseDB
+/// closes those from the last call.
 /// </summary>
 [System.Serializable]
 public class dbAccess {
@@ -56,6 +56,7 @@ public class dbAccess {
 	public virtual ArrayList ReadFullTable(string tableName) {
 		string sqlQuery = null;
 		sqlQuery = RuntimeServices.op_Addition("SELECT * FROM ", tableName);
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
@@ -75,6 +76,7 @@ public class dbAccess {
 		// Only the id is bound as a parameter; the table name is placed into the SQL text as
 		// given.
 		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		IDbDataParameter idParam = dbcmd.CreateParameter();
@@ -82,6 +84,7 @@ public class dbAccess {
 		idParam.Value = heartModelId;
 		dbcmd.Parameters.Add(idParam);
 		reader = dbcmd.ExecuteReader();
+		reader.Read();
 		string kindName = (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
 		return new string[]{kindName};
 		
@@ -90,6 +93,7 @@ public class dbAccess {
 	public virtual string heartModelPinReadDB(string tableName, int heartModelPinId) {
 		string sqlQuery = null;
 		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		IDbDataParameter idParam = dbcmd.CreateParameter();
@@ -97,6 +101,7 @@ public class dbAccess {
 		idParam.Value = heartModelPinId;
 		dbcmd.Parameters.Add(idParam);
 		reader = dbcmd.ExecuteReader();
+		reader.Read();
 		return (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
 		
 	}
@@ -108,6 +113,7 @@ public class dbAccess {
 	public virtual ArrayList selectedHeartModelPinsReadDB(string tableName, int heartModelId) {
 		string sqlQuery = null;
 		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT id FROM ", tableName), " WHERE heartModelId = @heartModelId");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		IDbDataParameter idParam = dbcmd.CreateParameter();
@@ -132,6 +138,7 @@ public class dbAccess {
 	public virtual void DeleteTableContents(string tableName) {
 		string sqlQuery = null;
 		sqlQuery = RuntimeServices.op_Addition("DELETE FROM ", tableName);
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
@@ -148,6 +155,7 @@ public class dbAccess {
 			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(", ", col[i]), " "), colType[i]));
 		}
 		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
@@ -160,6 +168,7 @@ public class dbAccess {
 	public virtual void InsertIntoSingle(string tableName, string colName, string value) {
 		string sqlQuery = null;
 		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), "("), colName), ") "), "VALUES ("), value), ")");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
@@ -180,6 +189,7 @@ public class dbAccess {
 			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
 		}
 		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
@@ -195,6 +205,7 @@ public class dbAccess {
 			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
 		}
 		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
 		reader = dbcmd.ExecuteReader();
