@@ -31,6 +31,8 @@ public static class Player
 		{
 			Run(line);
 		}
+		// The end of input quits the player, which destroys the scene's scripts.
+		cameraScript.OnDestroy();
 	}
 
 	/// <summary>Sets up the player for the platform, builds the scene, starts the scripts and runs the first frame.</summary>

@@ -1015,6 +1015,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 		Home();
 	}
 
+	public virtual void OnDestroy()
+	{
+		db.CloseDB();
+	}
+
 	public virtual void GuiFadeOut()
 	{
 		interfaceHidden = true;
@@ -1855,7 +1860,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			cameraMovTime += Time.deltaTime * 3f;
 			Camera.main.transform.position = Vector3.Lerp(cameraStartPos, new Vector3(cameraFrameItemX, cameraFrameItemY, cameraPosZ), Mathf.SmoothStep(0f, 1f, cameraMovTime));
 		}
-		if (Camera.main.transform.position.x == cameraFrameItemX && Camera.main.transform.position.y == cameraFrameItemY && Camera.main.transform.position.z == cameraPosZ)
+		if (cameraMovTime >= 1f || (Camera.main.transform.position.x == cameraFrameItemX && Camera.main.transform.position.y == cameraFrameItemY && Camera.main.transform.position.z == cameraPosZ))
 		{
 			framingItem = false;
 			cameraMovTime = 0f;
@@ -2079,7 +2084,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				maxBoundingBoxZ = heartModelsArray[0].renderer.bounds.max.z;
 				for (int i = 1; i < heartModelsArray.Length; i++)
 				{
-					if (heartModelsArray[i].renderer.bounds.max.z < maxBoundingBoxZ)
+					if (heartModelsArray[i].renderer.bounds.max.z > maxBoundingBoxZ)
 					{
 						maxBoundingBoxZ = heartModelsArray[i].renderer.bounds.max.z;
 					}
@@ -2208,7 +2213,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			maxBoundingBoxZ = heartModelsArray[0].renderer.bounds.max.z;
 			for (int i = 1; i < heartModelsArray.Length; i++)
 			{
-				if (heartModelsArray[i].renderer.bounds.max.z < maxBoundingBoxZ)
+				if (heartModelsArray[i].renderer.bounds.max.z > maxBoundingBoxZ)
 				{
 					maxBoundingBoxZ = heartModelsArray[i].renderer.bounds.max.z;
 				}

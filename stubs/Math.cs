@@ -39,11 +39,11 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-		/// <summary>Written as a*(1-t) + b*t, so that t = 1 gives b exactly.</summary>
+		/// <summary>Written as a + (b-a)*t, as Mathf.Lerp is; t = 1 gives b to within rounding.</summary>
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
-			return a * (1f - t) + b * t;
+			return a + (b - a) * t;
 		}
 
 		internal Num.Vector3 ToNum => new Num.Vector3(x, y, z);

@@ -235,17 +235,21 @@ public class ViewerTests
 	}
 
 	[Theory]
-	[InlineData("OSXPlayer", "dblclick")]
-	[InlineData("Android", "dbltap")]
-	public void ADoubleClickOnAPartFramesThatPart(string platform, string doubleClick)
+	[InlineData("OSXPlayer", "dblclick", "scroll 1")]
+	[InlineData("Android", "dbltap", "pinch 960 540 50")]
+	public void ADoubleClickOnAPartFramesThatPartAndThenLetsTheViewZoom(string platform, string doubleClick, string zoom)
 	{
 		LoadViewer(platform);
-		float allFramed = CameraPosition.z;
+		Run(zoom);
+		float zoomed = CameraPosition.z;
 
-		Run($"{doubleClick} {At(Item("4"))}", "wait 20");
+		Run($"{doubleClick} {At(Item("1"))}", "wait 20");
+		float framed = CameraPosition.z;
 
-		Assert.Equal($"{Screen.width / 2} {Screen.height / 2}", At(Item("4")));
-		Assert.True(CameraPosition.z > allFramed);
+		Assert.Equal($"{Screen.width / 2} {Screen.height / 2}", At(Item("1")));
+		Assert.True(framed > zoomed);
+		Run(zoom);
+		Assert.True(CameraPosition.z > framed);
 	}
 
 	[Fact]
