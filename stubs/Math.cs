@@ -39,12 +39,9 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-		/// <summary>Written as a + (b-a)*t, as Mathf.Lerp is; t = 1 gives b to within rounding.</summary>
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return a + (b - a) * t;
-		}
+		/// <summary>Mathf.Lerp on each component; t = 1 gives b to within rounding.</summary>
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) =>
+			new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
 
 		internal Num.Vector3 ToNum => new Num.Vector3(x, y, z);
 		internal static Vector3 From(Num.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
