@@ -713,7 +713,6 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		if (!isTouchDevice)
 		{
 			lastScreenWidth = Screen.width;
@@ -823,7 +822,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		contentOffset2.x = x2;
 		styleButtonHelp.contentOffset = contentOffset2;
 		styleButtonHelp.normal.background = bgButtonHelp;
-		if (isTouchDevice == flag)
+		if (isTouchDevice)
 		{
 			styleBoxHelp_width = uiScaleDimension * 0.7f;
 			styleBoxHelp_height = uiScaleDimension * 0.7f;
@@ -844,7 +843,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleBoxHelpTitle.normal.textColor = new Color(1f, 0.7f, 0f);
 		styleBoxHelpTitle.alignment = TextAnchor.MiddleCenter;
 		styleBoxHelpTitle.font = font1;
-		if (isTouchDevice == flag)
+		if (isTouchDevice)
 		{
 			boxHelpContentText = new GUIContent("Drag with one finger to rotate\n\nDrag with two fingers to pan\n\nPinch to zoom\n\nTap object or pin to show the name\n\nDouble tap object or pin to frame it");
 		}
@@ -885,7 +884,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		heartSectionModel = GameObject.Find("Hea_M2");
 		heartSectionModel.SetActive(false);
 		styleButtonFullVersion.normal.background = bgButtonFullVersion;
-		if (isTouchDevice == flag)
+		if (isTouchDevice)
 		{
 			styleButtonFullVersion_height = buttonsHeight;
 			styleButtonFullVersion_width = styleButtonFullVersion_height * ((float)bgButtonFullVersion.width * 1f / ((float)bgButtonFullVersion.height * 1f));
@@ -899,7 +898,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleButtonBannerFullVersion_height = styleButtonBannerFullVersion_width / 1.57f;
 		styleButtonBannerFullVersion.normal.background = bgButtonBannerFullVersion;
 		styleButtonOtherApps.normal.background = bgButtonOtherApps;
-		if (isTouchDevice == flag)
+		if (isTouchDevice)
 		{
 			styleButtonOtherApps_height = buttonsHeight;
 			styleButtonOtherApps_width = styleButtonOtherApps_height * ((float)bgButtonOtherApps.width * 1f / ((float)bgButtonOtherApps.height * 1f));
@@ -1041,8 +1040,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void CalculateUiScale()
 	{
-		bool flag = true;
-		if (isTouchDevice == flag)
+		if (isTouchDevice)
 		{
 			if (Screen.width > Screen.height)
 			{
@@ -1132,7 +1130,6 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		if (Screen.width / Screen.height != (int)lastDeviceOrientation)
 		{
 			lastDeviceOrientation = (DeviceOrientation)(Screen.width / Screen.height);
@@ -1179,7 +1176,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				styleButtonFrameAll.normal.background = bgButtonFrameAll;
 			}
-			else if (allFramed == flag)
+			else if (allFramed)
 			{
 				styleButtonFrameAll.normal.background = bgButtonFrameAllOn;
 			}
@@ -1207,7 +1204,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				heartSection();
 				buttonClicked = true;
 			}
-			if (antView == flag || start == flag)
+			if (antView || start)
 			{
 				buttonAntView = GUI.Button(new Rect(buttonAntViewPosX, buttonAntViewPosY, styleButtonView_width, styleButtonView_height), buttonAntViewText, styleButtonViewOn);
 			}
@@ -1220,7 +1217,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 				showAntView();
 			}
-			if (posView == flag)
+			if (posView)
 			{
 				buttonPosView = GUI.Button(new Rect(buttonPosViewPosX, buttonPosViewPosY, styleButtonView_width, styleButtonView_height), buttonPosViewText, styleButtonViewOn);
 			}
@@ -1233,7 +1230,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 				showPosView();
 			}
-			if (latView == flag)
+			if (latView)
 			{
 				buttonLatView = GUI.Button(new Rect(buttonLatViewPosX, buttonLatViewPosY, styleButtonView_width, styleButtonView_height), buttonLatViewText, styleButtonViewOn);
 			}
@@ -1246,7 +1243,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 				showLatView();
 			}
-			if (medView == flag)
+			if (medView)
 			{
 				buttonMedView = GUI.Button(new Rect(buttonMedViewPosX, buttonMedViewPosY, styleButtonView_width, styleButtonView_height), buttonMedViewText, styleButtonViewOn);
 			}
@@ -1259,7 +1256,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 				showMedView();
 			}
-			if (supView == flag)
+			if (supView)
 			{
 				buttonSupView = GUI.Button(new Rect(buttonSupViewPosX, buttonSupViewPosY, styleButtonView_width, styleButtonView_height), buttonSupViewText, styleButtonViewOn);
 			}
@@ -1272,7 +1269,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 				showSupView();
 			}
-			if (infView == flag)
+			if (infView)
 			{
 				buttonInfView = GUI.Button(new Rect(buttonInfViewPosX, buttonInfViewPosY, styleButtonView_width, styleButtonView_height), buttonInfViewText, styleButtonViewOn);
 			}
@@ -1322,7 +1319,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				}
 			}
 		}
-		if (showHome == flag)
+		if (showHome)
 		{
 			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxHome, ScaleMode.ScaleAndCrop, true);
 			buttonStartText = new GUIContent("START");
@@ -1344,7 +1341,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				Help();
 				buttonClicked = true;
 			}
-			if (showInfo == flag)
+			if (showInfo)
 			{
 				GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxDarkenScreen, styleBoxDarkenScreen);
 				GUILayout.BeginArea(new Rect((float)Screen.width / 2f - styleBoxInfo_width / 2f, (float)Screen.height / 2f - styleBoxInfo_height / 2f, styleBoxInfo_width, styleBoxInfo_height), bgBoxInfo, styleBoxInfo);
@@ -1358,7 +1355,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				}
 				GUILayout.EndArea();
 			}
-			if (showHelp == flag)
+			if (showHelp)
 			{
 				GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxDarkenScreen, styleBoxDarkenScreen);
 				GUILayout.BeginArea(new Rect((float)Screen.width / 2f - styleBoxHelp_width / 2f, (float)Screen.height / 2f - styleBoxHelp_height / 2f, styleBoxHelp_width, styleBoxHelp_height), bgBoxHelp, styleBoxHelp);
@@ -1373,7 +1370,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				GUILayout.EndArea();
 			}
 		}
-		if (showBannerFullVersion == flag)
+		if (showBannerFullVersion)
 		{
 			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxDarkenScreen, styleBoxDarkenScreen);
 			buttonBannerFullVersion = GUI.Button(new Rect((float)Screen.width / 2f - styleButtonBannerFullVersion_width / 2f, (float)Screen.height / 2f - styleButtonBannerFullVersion_height / 2f, styleButtonBannerFullVersion_width, styleButtonBannerFullVersion_height), string.Empty, styleButtonBannerFullVersion);
@@ -1389,7 +1386,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				buttonClicked = true;
 			}
 		}
-		if (showBannerOtherApps != flag)
+		if (!showBannerOtherApps)
 		{
 			return;
 		}
@@ -1481,7 +1478,6 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (startGuiFadeOut)
 		{
 			GuiFadeOut();
@@ -1512,7 +1508,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		}
 		if (!buttonClicked && !showHome && !showBannerFullVersion && !showBannerOtherApps)
 		{
-			if (isTouchDevice == flag)
+			if (isTouchDevice)
 			{
 				if (Input.touchCount == 2)
 				{
@@ -1527,7 +1523,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 						startGuiFadeOut = false;
 					}
 				}
-				if (Input.touchCount == 2 || (Input.touchCount == 1 && panCameraTouch == flag && !framingItem))
+				if (Input.touchCount == 2 || (Input.touchCount == 1 && panCameraTouch && !framingItem))
 				{
 					tapsCount = 0f;
 					panCameraTouch = true;
@@ -1651,7 +1647,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				{
 					tapsCount = 0f;
 					firstTapTime = 0f;
-					if (itemSelected == flag || pinSelected == flag)
+					if (itemSelected || pinSelected)
 					{
 						centerSelectedObj();
 						FrameItem();
@@ -1777,7 +1773,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				tapsCount = 0f;
 				firstTapTime = 0f;
-				if (itemSelected == flag || pinSelected == flag)
+				if (itemSelected || pinSelected)
 				{
 					centerSelectedObj();
 					FrameItem();
@@ -1796,41 +1792,40 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		bool flag = true;
-		if (orthoViewAni == flag)
+		if (orthoViewAni)
 		{
 			Quaternion to = default(Quaternion);
-			if (antView == flag)
+			if (antView)
 			{
 				to = Quaternion.Euler(0f, 0f, 0f);
 				ObjRotHeartPrev.xRotation = 0f;
 				ObjRotHeartPrev.yRotation = 0f;
 			}
-			if (posView == flag)
+			if (posView)
 			{
 				to = Quaternion.Euler(0f, 180f, 0f);
 				ObjRotHeartPrev.xRotation = 180f;
 				ObjRotHeartPrev.yRotation = 0f;
 			}
-			if (latView == flag)
+			if (latView)
 			{
 				to = Quaternion.Euler(0f, 90f, 0f);
 				ObjRotHeartPrev.xRotation = 90f;
 				ObjRotHeartPrev.yRotation = 0f;
 			}
-			if (medView == flag)
+			if (medView)
 			{
 				to = Quaternion.Euler(0f, -90f, 0f);
 				ObjRotHeartPrev.xRotation = -90f;
 				ObjRotHeartPrev.yRotation = 0f;
 			}
-			if (supView == flag)
+			if (supView)
 			{
 				to = Quaternion.Euler(-90f, 0f, 0f);
 				ObjRotHeartPrev.xRotation = 0f;
 				ObjRotHeartPrev.yRotation = -90f;
 			}
-			if (infView == flag)
+			if (infView)
 			{
 				to = Quaternion.Euler(90f, 0f, 0f);
 				ObjRotHeartPrev.xRotation = 0f;
@@ -1845,11 +1840,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 		}
 		buttonClicked = false;
-		if (framingItem != flag)
+		if (!framingItem)
 		{
 			return;
 		}
-		if (start == flag)
+		if (start)
 		{
 			Camera.main.transform.position = new Vector3(cameraFrameItemX, cameraFrameItemY, cameraPosZ);
 			showAntView();
@@ -2021,11 +2016,10 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void FrameItem()
 	{
-		bool flag = true;
 		cameraStartPos = Camera.main.transform.position;
 		if (!pinSelected)
 		{
-			if (itemSelected == flag)
+			if (itemSelected)
 			{
 				maxBoundingBoxX = hit.collider.renderer.bounds.max.x;
 				minBoundingBoxX = hit.collider.renderer.bounds.min.x;
@@ -2038,7 +2032,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				itemSoloSelectedPos = hit.collider.transform.position;
 				selectedWithDoubleClick = true;
 			}
-			else if (itemSolo == flag)
+			else if (itemSolo)
 			{
 				for (int i = 0; i < Extensions.get_length(heartModelsArray); i++)
 				{
@@ -2144,16 +2138,15 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void showHidePins()
 	{
-		bool flag = true;
 		if (!showBannerFullVersion && !showBannerOtherApps)
 		{
 			if (!pinsVisible)
 			{
 				for (int i = 0; i < Extensions.get_length(pinsArray); i++)
 				{
-					pinsArray[i].SetActive(flag);
+					pinsArray[i].SetActive(true);
 				}
-				pinsVisible = flag;
+				pinsVisible = true;
 			}
 			else
 			{
