@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CameraMovHeartPrev : MonoBehaviour
@@ -733,11 +732,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 		screenRes = (float)Screen.width * (float)Screen.height;
 		heartModelsArray = GameObject.FindGameObjectsWithTag("heartModels");
 		pinsArray = GameObject.FindGameObjectsWithTag("heartModel_pins");
-		for (int i = 0; i < Extensions.get_length(heartModelsArray); i++)
+		for (int i = 0; i < heartModelsArray.Length; i++)
 		{
 			heartModelsArray[i].renderer.material.color = new Color(1f, 1f, 1f);
 		}
-		for (int j = 0; j < Extensions.get_length(pinsArray); j++)
+		for (int j = 0; j < pinsArray.Length; j++)
 		{
 			pinsArray[j].renderer.material.color = new Color(1f, 0.7f, 0f);
 		}
@@ -2034,7 +2033,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			else if (itemSolo)
 			{
-				for (int i = 0; i < Extensions.get_length(heartModelsArray); i++)
+				for (int i = 0; i < heartModelsArray.Length; i++)
 				{
 					heartModelsArray[i].SetActive(true);
 				}
@@ -2142,7 +2141,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		{
 			if (!pinsVisible)
 			{
-				for (int i = 0; i < Extensions.get_length(pinsArray); i++)
+				for (int i = 0; i < pinsArray.Length; i++)
 				{
 					pinsArray[i].SetActive(true);
 				}
@@ -2150,7 +2149,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			else
 			{
-				for (int i = 0; i < Extensions.get_length(pinsArray); i++)
+				for (int i = 0; i < pinsArray.Length; i++)
 				{
 					pinsArray[i].SetActive(false);
 				}
@@ -2325,11 +2324,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void deselectAll()
 	{
-		for (int i = 0; i < Extensions.get_length(heartModelsArray); i++)
+		for (int i = 0; i < heartModelsArray.Length; i++)
 		{
 			heartModelsArray[i].renderer.material.color = new Color(1f, 1f, 1f);
 		}
-		for (int j = 0; j < Extensions.get_length(pinsArray); j++)
+		for (int j = 0; j < pinsArray.Length; j++)
 		{
 			pinsArray[j].renderer.material.color = new Color(1f, 0.7f, 0f);
 		}

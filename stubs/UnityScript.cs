@@ -12,9 +12,4 @@ namespace UnityScript.Lang
 		public object this[int index] { get => items[index]; set => items[index] = value; }
 		public int length => items.Count;
 	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array) => array.Length;
-	}
 }
