@@ -5,7 +5,6 @@ using Mono.Data.Sqlite;
 using System.Data;
 using UnityScript.Lang;
 using System.IO;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Wraps one SQLite connection. Each query closes the reader of the one before, and CloseDB
@@ -28,22 +27,22 @@ public class dbAccess {
 	public virtual void OpenDB(string p) {
 		if(Application.platform == RuntimePlatform.IPhonePlayer) {
 			// On iOS, bundled raw files sit under the data path and are opened in place.
-			connection = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("URI=file:", Application.dataPath), "/Raw/"), p);
-			Debug.Log(RuntimeServices.op_Addition("Connection String = ", connection));
+			connection = "URI=file:" + Application.dataPath + "/Raw/" + p;
+			Debug.Log("Connection String = " + connection);
 		} else if(Application.platform == RuntimePlatform.Android) {
 			// On Android, assets are packed inside the package and cannot be opened by SQLite
 			// directly. The file is read through WWW and copied to persistent storage, overwriting
 			// any earlier copy on every open.
-			string filepath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), p);
-			WWW wwwfile = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("jar:file://", Application.dataPath), "!/assets/"), p));
+			string filepath = Application.persistentDataPath + "/" + p;
+			WWW wwwfile = new WWW("jar:file://" + Application.dataPath + "!/assets/" + p);
 			// The bytes are not available until isDone, so this blocks the calling frame until the
 			// read finishes.
 			do {} while (!wwwfile.isDone);
 			File.WriteAllBytes(filepath, wwwfile.bytes);
-			connection = RuntimeServices.op_Addition("URI=file:", filepath);
+			connection = "URI=file:" + filepath;
 		} else {
 			// Other platforms, including the editor, open the file directly from StreamingAssets.
-			connection = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("URI=file:", Application.streamingAssetsPath), "/"), p);
+			connection = "URI=file:" + Application.streamingAssetsPath + "/" + p;
 		}
 		this.dbcon = new SqliteConnection(connection);
 		this.dbcon.Open();
@@ -54,8 +53,7 @@ public class dbAccess {
 	/// empty list.
 	/// </summary>
 	public virtual ArrayList ReadFullTable(string tableName) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition("SELECT * FROM ", tableName);
+		string sqlQuery = "SELECT * FROM " + tableName;
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -72,10 +70,9 @@ public class dbAccess {
 	}
 	
 	public virtual string[] heartModelReadDB(string tableName, int heartModelId) {
-		string sqlQuery = null;
 		// Only the id is bound as a parameter; the table name is placed into the SQL text as
 		// given.
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		string sqlQuery = "SELECT * FROM " + tableName + " WHERE id = @id";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -85,14 +82,13 @@ public class dbAccess {
 		dbcmd.Parameters.Add(idParam);
 		reader = dbcmd.ExecuteReader();
 		reader.Read();
-		string kindName = (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
+		string kindName = (string)reader.GetValue(1);
 		return new string[]{kindName};
 		
 	}
 	
 	public virtual string heartModelPinReadDB(string tableName, int heartModelPinId) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT * FROM ", tableName), " WHERE id = @id");
+		string sqlQuery = "SELECT * FROM " + tableName + " WHERE id = @id";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -102,7 +98,7 @@ public class dbAccess {
 		dbcmd.Parameters.Add(idParam);
 		reader = dbcmd.ExecuteReader();
 		reader.Read();
-		return (string)RuntimeServices.Coerce(reader.GetValue(1), typeof(string));
+		return (string)reader.GetValue(1);
 		
 	}
 	
@@ -111,8 +107,7 @@ public class dbAccess {
 	/// ReadFullTable row.
 	/// </summary>
 	public virtual ArrayList selectedHeartModelPinsReadDB(string tableName, int heartModelId) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SELECT id FROM ", tableName), " WHERE heartModelId = @heartModelId");
+		string sqlQuery = "SELECT id FROM " + tableName + " WHERE heartModelId = @heartModelId";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -125,7 +120,7 @@ public class dbAccess {
 		ArrayList pinIds = new ArrayList();
 		while(reader.Read()) {
 			ArrayList pinId = new ArrayList();
-			int id = RuntimeServices.UnboxInt32(reader.GetValue(0));
+			int id = Convert.ToInt32(reader.GetValue(0));
 			pinId.Add(id);
 			pinIds.Add(pinId);
 		}
@@ -136,8 +131,7 @@ public class dbAccess {
 	/// This removes every row but keeps the table itself.
 	/// </summary>
 	public virtual void DeleteTableContents(string tableName) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition("DELETE FROM ", tableName);
+		string sqlQuery = "DELETE FROM " + tableName;
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -149,12 +143,11 @@ public class dbAccess {
 	/// ["id","name"] with ["INTEGER","TEXT"] gives CREATE TABLE t(id INTEGER, name TEXT).
 	/// </summary>
 	public virtual void CreateTable(string name, UnityScript.Lang.Array col, UnityScript.Lang.Array colType) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CREATE TABLE ", name), "("), col[0]), " "), colType[0]);
+		string sqlQuery = "CREATE TABLE " + name + "(" + col[0] + " " + colType[0];
 		for (int i = 1; i < col.length; i++) {
-			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(", ", col[i]), " "), colType[i]));
+			sqlQuery += ", " + col[i] + " " + colType[i];
 		}
-		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		sqlQuery += ")";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -166,8 +159,7 @@ public class dbAccess {
 	/// example "'left'".
 	/// </summary>
 	public virtual void InsertIntoSingle(string tableName, string colName, string value) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), "("), colName), ") "), "VALUES ("), value), ")");
+		string sqlQuery = "INSERT INTO " + tableName + "(" + colName + ") VALUES (" + value + ")";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -179,16 +171,15 @@ public class dbAccess {
 	/// to accept the statement.
 	/// </summary>
 	public virtual void InsertIntoSpecific(string tableName, UnityScript.Lang.Array col, UnityScript.Lang.Array values) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), "("), col[0]);
+		string sqlQuery = "INSERT INTO " + tableName + "(" + col[0];
 		for (int i = 1; i < col.length; i++) {
-			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", col[i]));
+			sqlQuery += ", " + col[i];
 		}
-		sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(") VALUES (", values[0]));
+		sqlQuery += ") VALUES (" + values[0];
 		for (int i = 1; i < values.length; i++) {
-			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
+			sqlQuery += ", " + values[i];
 		}
-		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		sqlQuery += ")";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
@@ -199,12 +190,11 @@ public class dbAccess {
 	/// The values must cover every column, in table column order.
 	/// </summary>
 	public virtual void InsertInto(string tableName, UnityScript.Lang.Array values) {
-		string sqlQuery = null;
-		sqlQuery = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("INSERT INTO ", tableName), " VALUES ("), values[0]);
+		string sqlQuery = "INSERT INTO " + tableName + " VALUES (" + values[0];
 		for (int i = 1; i < values.length; i++) {
-			sqlQuery = RuntimeServices.op_Addition(sqlQuery, RuntimeServices.op_Addition(", ", values[i]));
+			sqlQuery += ", " + values[i];
 		}
-		sqlQuery = RuntimeServices.op_Addition(sqlQuery, ")");
+		sqlQuery += ")";
 		reader?.Close();
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = sqlQuery;
