@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -195,7 +194,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonsSizeRatio;
 
-	private object buttonHome;
+	private bool buttonHome;
 
 	public GUIStyle styleButtonHome;
 
@@ -221,7 +220,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public Texture2D bgBoxDarkenScreen2;
 
-	private object buttonStart;
+	private bool buttonStart;
 
 	public GUIStyle styleButtonStart;
 
@@ -239,7 +238,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonStartPosY;
 
-	private object buttonFullVersion;
+	private bool buttonFullVersion;
 
 	public GUIStyle styleButtonFullVersion;
 
@@ -257,7 +256,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonFullVersionPosY;
 
-	private object buttonBannerFullVersion;
+	private bool buttonBannerFullVersion;
 
 	public GUIStyle styleButtonBannerFullVersion;
 
@@ -270,9 +269,9 @@ public class CameraMovHeartPrev : MonoBehaviour
 	[NonSerialized]
 	public static bool showBannerFullVersion;
 
-	private object buttonBannerFullVersionClose;
+	private bool buttonBannerFullVersionClose;
 
-	private object buttonOtherApps;
+	private bool buttonOtherApps;
 
 	[NonSerialized]
 	public static bool showBannerOtherApps;
@@ -307,13 +306,13 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float styleBannerOtherAppsTitlePosY;
 
-	private object buttonBannerOtherApps1;
+	private bool buttonBannerOtherApps1;
 
-	private object buttonBannerOtherApps2;
+	private bool buttonBannerOtherApps2;
 
-	private object buttonBannerOtherApps3;
+	private bool buttonBannerOtherApps3;
 
-	private object buttonBannerOtherApps4;
+	private bool buttonBannerOtherApps4;
 
 	public GUIStyle styleButtonBannerOtherApps1;
 
@@ -361,12 +360,12 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonBannerOtherAppsTopMargin;
 
-	private object buttonBannerOtherAppsClose;
+	private bool buttonBannerOtherAppsClose;
 
 	[NonSerialized]
 	public static bool showInfo;
 
-	private object buttonInfo;
+	private bool buttonInfo;
 
 	public GUIStyle styleButtonInfo;
 
@@ -412,12 +411,12 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float styleBoxInfoContentMargin;
 
-	private object buttonInfoClose;
+	private bool buttonInfoClose;
 
 	[NonSerialized]
 	public static bool showHelp;
 
-	private object buttonHelp;
+	private bool buttonHelp;
 
 	public GUIStyle styleButtonHelp;
 
@@ -463,7 +462,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float styleBoxHelpContentMargin;
 
-	private object buttonHelpClose;
+	private bool buttonHelpClose;
 
 	public GUIStyle styleButtonClose;
 
@@ -477,7 +476,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public Texture2D bgButtonClose;
 
-	private object buttonPins;
+	private bool buttonPins;
 
 	public GUIStyle styleButtonPins;
 
@@ -499,7 +498,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonPinsPosY;
 
-	private object buttonFrameAll;
+	private bool buttonFrameAll;
 
 	public GUIStyle styleButtonFrameAll;
 
@@ -519,7 +518,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public float buttonFrameAllPosY;
 
-	private object buttonSection;
+	private bool buttonSection;
 
 	public GUIStyle styleButtonSection;
 
@@ -543,17 +542,17 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	private GameObject heartSectionModel;
 
-	private object buttonAntView;
+	private bool buttonAntView;
 
-	private object buttonPosView;
+	private bool buttonPosView;
 
-	private object buttonLatView;
+	private bool buttonLatView;
 
-	private object buttonMedView;
+	private bool buttonMedView;
 
-	private object buttonSupView;
+	private bool buttonSupView;
 
-	private object buttonInfView;
+	private bool buttonInfView;
 
 	public GUIContent buttonAntViewText;
 
@@ -1142,7 +1141,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		{
 			buttonHomeText = new GUIContent("HOME");
 			buttonHome = GUI.Button(new Rect(buttonHomePosX, buttonHomePosY, styleButtonHome_width, styleButtonHome_height), string.Empty, styleButtonHome);
-			if (RuntimeServices.ToBool(buttonHome))
+			if (buttonHome)
 			{
 				Home();
 				buttonClicked = true;
@@ -1166,7 +1165,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				styleButtonPins.normal.background = bgButtonPinsDisabled;
 			}
 			buttonPins = GUI.Button(new Rect(buttonPinsPosX, buttonPinsPosY, styleButtonPins_width, styleButtonPins_height), string.Empty, styleButtonPins);
-			if (RuntimeServices.ToBool(buttonPins))
+			if (buttonPins)
 			{
 				showHidePins();
 				buttonClicked = true;
@@ -1180,7 +1179,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				styleButtonFrameAll.normal.background = bgButtonFrameAllOn;
 			}
 			buttonFrameAll = GUI.Button(new Rect(buttonFrameAllPosX, buttonFrameAllPosY, styleButtonFrameAll_width, styleButtonFrameAll_height), string.Empty, styleButtonFrameAll);
-			if (RuntimeServices.ToBool(buttonFrameAll))
+			if (buttonFrameAll)
 			{
 				frameAll();
 				buttonClicked = true;
@@ -1198,7 +1197,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				styleButtonSection.fontSize--;
 			}
 			buttonSection = GUI.Button(new Rect(buttonSectionPosX, buttonSectionPosY, styleButtonSection_width, styleButtonSection_height), string.Empty, styleButtonSection);
-			if (RuntimeServices.ToBool(buttonSection))
+			if (buttonSection)
 			{
 				heartSection();
 				buttonClicked = true;
@@ -1211,7 +1210,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonAntView = GUI.Button(new Rect(buttonAntViewPosX, buttonAntViewPosY, styleButtonView_width, styleButtonView_height), buttonAntViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonAntView))
+			if (buttonAntView)
 			{
 				buttonClicked = true;
 				showAntView();
@@ -1224,7 +1223,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonPosView = GUI.Button(new Rect(buttonPosViewPosX, buttonPosViewPosY, styleButtonView_width, styleButtonView_height), buttonPosViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonPosView))
+			if (buttonPosView)
 			{
 				buttonClicked = true;
 				showPosView();
@@ -1237,7 +1236,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonLatView = GUI.Button(new Rect(buttonLatViewPosX, buttonLatViewPosY, styleButtonView_width, styleButtonView_height), buttonLatViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonLatView))
+			if (buttonLatView)
 			{
 				buttonClicked = true;
 				showLatView();
@@ -1250,7 +1249,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonMedView = GUI.Button(new Rect(buttonMedViewPosX, buttonMedViewPosY, styleButtonView_width, styleButtonView_height), buttonMedViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonMedView))
+			if (buttonMedView)
 			{
 				buttonClicked = true;
 				showMedView();
@@ -1263,7 +1262,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonSupView = GUI.Button(new Rect(buttonSupViewPosX, buttonSupViewPosY, styleButtonView_width, styleButtonView_height), buttonSupViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonSupView))
+			if (buttonSupView)
 			{
 				buttonClicked = true;
 				showSupView();
@@ -1276,20 +1275,20 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				buttonInfView = GUI.Button(new Rect(buttonInfViewPosX, buttonInfViewPosY, styleButtonView_width, styleButtonView_height), buttonInfViewText, styleButtonView);
 			}
-			if (RuntimeServices.ToBool(buttonInfView))
+			if (buttonInfView)
 			{
 				buttonClicked = true;
 				showInfView();
 			}
 			GUI.enabled = true;
 			buttonFullVersion = GUI.Button(new Rect(buttonFullVersionPosX, buttonFullVersionPosY, styleButtonFullVersion_width, styleButtonFullVersion_height), string.Empty, styleButtonFullVersion);
-			if (RuntimeServices.ToBool(buttonFullVersion))
+			if (buttonFullVersion)
 			{
 				FullVersion();
 				buttonClicked = true;
 			}
 			buttonOtherApps = GUI.Button(new Rect(buttonOtherAppsPosX, buttonOtherAppsPosY, styleButtonOtherApps_width, styleButtonOtherApps_height), string.Empty, styleButtonOtherApps);
-			if (RuntimeServices.ToBool(buttonOtherApps))
+			if (buttonOtherApps)
 			{
 				OtherApps();
 				buttonClicked = true;
@@ -1323,19 +1322,19 @@ public class CameraMovHeartPrev : MonoBehaviour
 			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxHome, ScaleMode.ScaleAndCrop, true);
 			buttonStartText = new GUIContent("START");
 			buttonStart = GUI.Button(new Rect(buttonStartPosX, buttonStartPosY, styleButtonStart_width, styleButtonStart_height), string.Empty, styleButtonStart);
-			if (RuntimeServices.ToBool(buttonStart))
+			if (buttonStart)
 			{
 				StartApp();
 				buttonClicked = true;
 			}
 			buttonInfo = GUI.Button(new Rect(buttonInfoPosX, buttonInfoPosY, styleButtonInfo_width, styleButtonInfo_height), buttonInfoText, styleButtonInfo);
-			if (RuntimeServices.ToBool(buttonInfo))
+			if (buttonInfo)
 			{
 				Info();
 				buttonClicked = true;
 			}
 			buttonHelp = GUI.Button(new Rect(buttonHelpPosX, buttonHelpPosY, styleButtonHelp_width, styleButtonHelp_height), buttonHelpText, styleButtonHelp);
-			if (RuntimeServices.ToBool(buttonHelp))
+			if (buttonHelp)
 			{
 				Help();
 				buttonClicked = true;
@@ -1347,7 +1346,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				GUI.Box(new Rect(0f, 0f, styleBoxInfoTitle_width, styleBoxInfoTitle_height), boxInfoTitleText, styleBoxInfoTitle);
 				GUI.Box(new Rect(0f, styleBoxInfoTitle_height, styleBoxInfoContent_width, styleBoxInfoContent_height), boxInfoContentText, styleBoxInfoContent);
 				buttonInfoClose = GUI.Button(new Rect(styleBoxInfo_width - styleButtonClose_width - uiScaleDimension * 0.02f, styleBoxInfo_height - styleButtonClose_height - uiScaleDimension * 0.02f, styleButtonClose_width, styleButtonClose_height), buttonCloseText, styleButtonClose);
-				if (RuntimeServices.ToBool(buttonInfoClose))
+				if (buttonInfoClose)
 				{
 					CloseInfo();
 					buttonClicked = true;
@@ -1361,7 +1360,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 				GUI.Box(new Rect(0f, 0f, styleBoxHelpTitle_width, styleBoxHelpTitle_height), boxHelpTitleText, styleBoxHelpTitle);
 				GUI.Box(new Rect(0f, styleBoxHelpTitle_height, styleBoxHelpContent_width, styleBoxHelpContent_height), boxHelpContentText, styleBoxHelpContent);
 				buttonHelpClose = GUI.Button(new Rect(styleBoxHelp_width - styleButtonClose_width - uiScaleDimension * 0.02f, styleBoxHelp_height - styleButtonClose_height - uiScaleDimension * 0.02f, styleButtonClose_width, styleButtonClose_height), buttonCloseText, styleButtonClose);
-				if (RuntimeServices.ToBool(buttonHelpClose))
+				if (buttonHelpClose)
 				{
 					CloseHelp();
 					buttonClicked = true;
@@ -1373,13 +1372,13 @@ public class CameraMovHeartPrev : MonoBehaviour
 		{
 			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxDarkenScreen, styleBoxDarkenScreen);
 			buttonBannerFullVersion = GUI.Button(new Rect((float)Screen.width / 2f - styleButtonBannerFullVersion_width / 2f, (float)Screen.height / 2f - styleButtonBannerFullVersion_height / 2f, styleButtonBannerFullVersion_width, styleButtonBannerFullVersion_height), string.Empty, styleButtonBannerFullVersion);
-			if (RuntimeServices.ToBool(buttonBannerFullVersion))
+			if (buttonBannerFullVersion)
 			{
 				BannerFullVersion();
 				buttonClicked = true;
 			}
 			buttonBannerFullVersionClose = GUI.Button(new Rect((float)Screen.width / 2f + styleButtonBannerFullVersion_width / 2f - styleButtonClose_width, (float)Screen.height / 2f + styleButtonBannerFullVersion_height / 2f + uiScaleDimension * 0.02f, styleButtonClose_width, styleButtonClose_height), buttonCloseText, styleButtonClose);
-			if (RuntimeServices.ToBool(buttonBannerFullVersionClose))
+			if (buttonBannerFullVersionClose)
 			{
 				CloseBannerFullVersion();
 				buttonClicked = true;
@@ -1391,14 +1390,14 @@ public class CameraMovHeartPrev : MonoBehaviour
 		}
 		GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), bgBoxDarkenScreen2, styleBoxDarkenScreen2);
 		buttonBannerOtherAppsClose = GUI.Button(new Rect((float)Screen.width - styleButtonClose_width - buttonsHeight / 5f, buttonsHeight / 5f, styleButtonClose_width, styleButtonClose_height), buttonCloseText, styleButtonClose);
-		if (RuntimeServices.ToBool(buttonBannerOtherAppsClose))
+		if (buttonBannerOtherAppsClose)
 		{
 			CloseBannerOtherApps();
 			buttonClicked = true;
 		}
 		GUI.Box(new Rect(styleBannerOtherAppsTitlePosX, styleBannerOtherAppsTitlePosY, styleBannerOtherAppsTitle_width, styleBannerOtherAppsTitle_height), styleBannerOtherAppsTitleText, styleBannerOtherAppsTitle);
 		buttonBannerOtherApps1 = GUI.Button(new Rect(buttonBannerOtherAppsPosX1, buttonBannerOtherAppsPosY1, styleButtonBannerOtherApps_width, styleButtonBannerOtherApps_height), buttonBannerOtherAppsText1, styleButtonBannerOtherApps1);
-		if (RuntimeServices.ToBool(buttonBannerOtherApps1))
+		if (buttonBannerOtherApps1)
 		{
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
@@ -1416,7 +1415,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			buttonClicked = true;
 		}
 		buttonBannerOtherApps2 = GUI.Button(new Rect(buttonBannerOtherAppsPosX2, buttonBannerOtherAppsPosY2, styleButtonBannerOtherApps_width, styleButtonBannerOtherApps_height), buttonBannerOtherAppsText2, styleButtonBannerOtherApps2);
-		if (RuntimeServices.ToBool(buttonBannerOtherApps2))
+		if (buttonBannerOtherApps2)
 		{
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
@@ -1434,7 +1433,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			buttonClicked = true;
 		}
 		buttonBannerOtherApps3 = GUI.Button(new Rect(buttonBannerOtherAppsPosX3, buttonBannerOtherAppsPosY3, styleButtonBannerOtherApps_width, styleButtonBannerOtherApps_height), buttonBannerOtherAppsText3, styleButtonBannerOtherApps3);
-		if (RuntimeServices.ToBool(buttonBannerOtherApps3))
+		if (buttonBannerOtherApps3)
 		{
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
@@ -1452,7 +1451,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			buttonClicked = true;
 		}
 		buttonBannerOtherApps4 = GUI.Button(new Rect(buttonBannerOtherAppsPosX4, buttonBannerOtherAppsPosY4, styleButtonBannerOtherApps_width, styleButtonBannerOtherApps_height), buttonBannerOtherAppsText4, styleButtonBannerOtherApps4);
-		if (!RuntimeServices.ToBool(buttonBannerOtherApps4))
+		if (!buttonBannerOtherApps4)
 		{
 			return;
 		}
