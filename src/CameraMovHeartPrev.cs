@@ -776,9 +776,8 @@ public class CameraMovHeartPrev : MonoBehaviour
 		}
 		styleButtonInfo.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonInfo.alignment = TextAnchor.MiddleCenter;
-		float x = buttonsHeight * 0f;
 		Vector2 contentOffset = styleButtonInfo.contentOffset;
-		contentOffset.x = x;
+		contentOffset.x = buttonsHeight * 0f;
 		styleButtonInfo.contentOffset = contentOffset;
 		styleButtonInfo.normal.background = bgButtonInfo;
 		styleBoxInfo_width = uiScaleDimension * 0.95f;
@@ -815,9 +814,8 @@ public class CameraMovHeartPrev : MonoBehaviour
 		}
 		styleButtonHelp.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonHelp.alignment = TextAnchor.MiddleCenter;
-		float x2 = buttonsHeight * 0f;
 		Vector2 contentOffset2 = styleButtonHelp.contentOffset;
-		contentOffset2.x = x2;
+		contentOffset2.x = buttonsHeight * 0f;
 		styleButtonHelp.contentOffset = contentOffset2;
 		styleButtonHelp.normal.background = bgButtonHelp;
 		if (isTouchDevice)
@@ -935,33 +933,29 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleButtonBannerOtherApps1.font = font1;
 		styleButtonBannerOtherApps1.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonBannerOtherApps1.alignment = TextAnchor.MiddleLeft;
-		float x3 = styleButtonBannerOtherApps_height * 1.3f;
 		Vector2 contentOffset3 = styleButtonBannerOtherApps1.contentOffset;
-		contentOffset3.x = x3;
+		contentOffset3.x = styleButtonBannerOtherApps_height * 1.3f;
 		styleButtonBannerOtherApps1.contentOffset = contentOffset3;
 		styleButtonBannerOtherApps2.fontSize = (int)(styleButtonBannerOtherApps_height * 0.19f);
 		styleButtonBannerOtherApps2.font = font1;
 		styleButtonBannerOtherApps2.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonBannerOtherApps2.alignment = TextAnchor.MiddleLeft;
-		float x4 = styleButtonBannerOtherApps_height * 1.3f;
 		Vector2 contentOffset4 = styleButtonBannerOtherApps2.contentOffset;
-		contentOffset4.x = x4;
+		contentOffset4.x = styleButtonBannerOtherApps_height * 1.3f;
 		styleButtonBannerOtherApps2.contentOffset = contentOffset4;
 		styleButtonBannerOtherApps3.fontSize = (int)(styleButtonBannerOtherApps_height * 0.19f);
 		styleButtonBannerOtherApps3.font = font1;
 		styleButtonBannerOtherApps3.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonBannerOtherApps3.alignment = TextAnchor.MiddleLeft;
-		float x5 = styleButtonBannerOtherApps_height * 1.3f;
 		Vector2 contentOffset5 = styleButtonBannerOtherApps3.contentOffset;
-		contentOffset5.x = x5;
+		contentOffset5.x = styleButtonBannerOtherApps_height * 1.3f;
 		styleButtonBannerOtherApps3.contentOffset = contentOffset5;
 		styleButtonBannerOtherApps4.fontSize = (int)(styleButtonBannerOtherApps_height * 0.19f);
 		styleButtonBannerOtherApps4.font = font1;
 		styleButtonBannerOtherApps4.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonBannerOtherApps4.alignment = TextAnchor.MiddleLeft;
-		float x6 = styleButtonBannerOtherApps_height * 1.3f;
 		Vector2 contentOffset6 = styleButtonBannerOtherApps4.contentOffset;
-		contentOffset6.x = x6;
+		contentOffset6.x = styleButtonBannerOtherApps_height * 1.3f;
 		styleButtonBannerOtherApps4.contentOffset = contentOffset6;
 		styleBannerOtherAppsTitleText = new GUIContent("3D ATLAS of ANATOMY");
 		styleBannerOtherAppsTitle.fontSize = (int)(styleButtonBannerOtherApps_height * 0.23f);
@@ -976,18 +970,16 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleButtonView.font = font1;
 		styleButtonView.normal.textColor = new Color(0.9f, 0.9f, 0.9f);
 		styleButtonView.alignment = TextAnchor.MiddleCenter;
-		float x7 = buttonsHeight * -0.1f;
 		Vector2 contentOffset7 = styleButtonView.contentOffset;
-		contentOffset7.x = x7;
+		contentOffset7.x = buttonsHeight * -0.1f;
 		styleButtonView.contentOffset = contentOffset7;
 		styleButtonView.normal.background = bgButtonView;
 		styleButtonViewOn.fontSize = (int)(buttonsHeight * 0.24f);
 		styleButtonViewOn.font = font1;
 		styleButtonViewOn.normal.textColor = new Color(1f, 0.7f, 0f, 1f);
 		styleButtonViewOn.alignment = TextAnchor.MiddleCenter;
-		float x8 = buttonsHeight * -0.1f;
 		Vector2 contentOffset8 = styleButtonViewOn.contentOffset;
-		contentOffset8.x = x8;
+		contentOffset8.x = buttonsHeight * -0.1f;
 		styleButtonViewOn.contentOffset = contentOffset8;
 		styleButtonViewOn.normal.background = bgButtonViewOn;
 		styleItemName.alignment = TextAnchor.MiddleCenter;
@@ -1549,17 +1541,14 @@ public class CameraMovHeartPrev : MonoBehaviour
 							Camera.main.transform.Translate(0f - touchDeltaPosition.x, 0f - touchDeltaPosition.y, 0f - num);
 							allFramed = false;
 						}
-						float x = Camera.main.transform.position.x;
 						Vector3 position = GameObject.Find("DummyCenterObj").transform.position;
-						position.x = x;
+						position.x = Camera.main.transform.position.x;
 						GameObject.Find("DummyCenterObj").transform.position = position;
-						float y = Camera.main.transform.position.y;
 						Vector3 position2 = GameObject.Find("DummyCenterObj").transform.position;
-						position2.y = y;
+						position2.y = Camera.main.transform.position.y;
 						GameObject.Find("DummyCenterObj").transform.position = position2;
-						int z = 0;
 						Vector3 localPosition = GameObject.Find("DummyCenterObj").transform.localPosition;
-						localPosition.z = z;
+						localPosition.z = 0f;
 						GameObject.Find("DummyCenterObj").transform.localPosition = localPosition;
 						if (Input.GetTouch(0).phase == TouchPhase.Ended && Input.GetTouch(1).phase == TouchPhase.Ended && !selectedWithDoubleClick)
 						{
@@ -1682,17 +1671,14 @@ public class CameraMovHeartPrev : MonoBehaviour
 				{
 					allFramed = false;
 				}
-				float x2 = Camera.main.transform.position.x;
 				Vector3 position3 = GameObject.Find("DummyCenterObj").transform.position;
-				position3.x = x2;
+				position3.x = Camera.main.transform.position.x;
 				GameObject.Find("DummyCenterObj").transform.position = position3;
-				float y2 = Camera.main.transform.position.y;
 				Vector3 position4 = GameObject.Find("DummyCenterObj").transform.position;
-				position4.y = y2;
+				position4.y = Camera.main.transform.position.y;
 				GameObject.Find("DummyCenterObj").transform.position = position4;
-				int z2 = 0;
 				Vector3 localPosition2 = GameObject.Find("DummyCenterObj").transform.localPosition;
-				localPosition2.z = z2;
+				localPosition2.z = 0f;
 				GameObject.Find("DummyCenterObj").transform.localPosition = localPosition2;
 			}
 			if (Input.GetMouseButtonUp(1) || (((Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)) && Input.GetMouseButtonUp(0))))
