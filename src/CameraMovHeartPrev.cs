@@ -883,12 +883,12 @@ public class CameraMovHeartPrev : MonoBehaviour
 		if (isTouchDevice)
 		{
 			styleButtonFullVersion_height = buttonsHeight;
-			styleButtonFullVersion_width = styleButtonFullVersion_height * ((float)bgButtonFullVersion.width * 1f / ((float)bgButtonFullVersion.height * 1f));
+			styleButtonFullVersion_width = styleButtonFullVersion_height * ((float)bgButtonFullVersion.width / bgButtonFullVersion.height);
 		}
 		else
 		{
 			styleButtonFullVersion_height = buttonsHeight * 2f;
-			styleButtonFullVersion_width = styleButtonFullVersion_height * ((float)bgButtonFullVersion.width * 1f / ((float)bgButtonFullVersion.height * 1f));
+			styleButtonFullVersion_width = styleButtonFullVersion_height * ((float)bgButtonFullVersion.width / bgButtonFullVersion.height);
 		}
 		styleButtonBannerFullVersion_width = uiScaleDimension * 0.95f;
 		styleButtonBannerFullVersion_height = styleButtonBannerFullVersion_width / 1.57f;
@@ -897,12 +897,12 @@ public class CameraMovHeartPrev : MonoBehaviour
 		if (isTouchDevice)
 		{
 			styleButtonOtherApps_height = buttonsHeight;
-			styleButtonOtherApps_width = styleButtonOtherApps_height * ((float)bgButtonOtherApps.width * 1f / ((float)bgButtonOtherApps.height * 1f));
+			styleButtonOtherApps_width = styleButtonOtherApps_height * ((float)bgButtonOtherApps.width / bgButtonOtherApps.height);
 		}
 		else
 		{
 			styleButtonOtherApps_height = buttonsHeight * 2f;
-			styleButtonOtherApps_width = styleButtonOtherApps_height * ((float)bgButtonOtherApps.width * 1f / ((float)bgButtonOtherApps.height * 1f));
+			styleButtonOtherApps_width = styleButtonOtherApps_height * ((float)bgButtonOtherApps.width / bgButtonOtherApps.height);
 		}
 		styleButtonBannerOtherApps1.normal.background = bgButtonBannerOtherApps1;
 		styleButtonBannerOtherApps2.normal.background = bgButtonBannerOtherApps2;
@@ -910,7 +910,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleButtonBannerOtherApps4.normal.background = bgButtonBannerOtherApps4;
 		buttonBannerOtherAppsTopMargin = screenSmallerSide * 0.13f;
 		styleButtonBannerOtherApps_height = (screenSmallerSide - buttonBannerOtherAppsTopMargin) / 4f;
-		styleButtonBannerOtherApps_width = styleButtonBannerOtherApps_height * ((float)bgButtonBannerOtherApps1.width * 1f / ((float)bgButtonBannerOtherApps1.height * 1f));
+		styleButtonBannerOtherApps_width = styleButtonBannerOtherApps_height * ((float)bgButtonBannerOtherApps1.width / bgButtonBannerOtherApps1.height);
 		buttonBannerOtherAppsText1 = new GUIContent("Skeletal System");
 		if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.OSXPlayer)
 		{
@@ -1034,15 +1034,15 @@ public class CameraMovHeartPrev : MonoBehaviour
 		{
 			if (Screen.width > Screen.height)
 			{
-				screenSmallerSide = (float)Screen.height * 1f;
+				screenSmallerSide = Screen.height;
 			}
 			else
 			{
-				screenSmallerSide = (float)Screen.width * 1f;
+				screenSmallerSide = Screen.width;
 			}
 			if (Screen.dpi > 0)
 			{
-				float num = screenSmallerSide / ((float)Screen.dpi * 1f);
+				float num = screenSmallerSide / Screen.dpi;
 				if (num > 4f)
 				{
 					uiScaleDimension = screenSmallerSide / 1.5f;
@@ -1061,7 +1061,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		{
 			Debug.Log("Screen.height:" + Screen.height);
 			Debug.Log("dispalyResolution.height:" + dispalyResolution.height);
-			screenSmallerSide = (float)dispalyResolution.height * 1f;
+			screenSmallerSide = dispalyResolution.height;
 			uiScaleDimension = screenSmallerSide / 1.9f;
 		}
 	}
@@ -1528,17 +1528,17 @@ public class CameraMovHeartPrev : MonoBehaviour
 							cameraPosZ = Camera.main.transform.position.z;
 							if (Application.platform == RuntimePlatform.IPhonePlayer)
 							{
-								touchDeltaPosition = (Input.GetTouch(0).deltaPosition + Input.GetTouch(1).deltaPosition) / 2f * (0f - cameraPosZ) * dragSpeedTouch;
+								touchDeltaPosition = (Input.GetTouch(0).deltaPosition + Input.GetTouch(1).deltaPosition) / 2f * -cameraPosZ * dragSpeedTouch;
 							}
 							else if (Application.platform == RuntimePlatform.Android)
 							{
-								touchDeltaPosition = (Input.GetTouch(0).deltaPosition + Input.GetTouch(1).deltaPosition) / 2f * (0f - cameraPosZ) * dragSpeedTouch;
+								touchDeltaPosition = (Input.GetTouch(0).deltaPosition + Input.GetTouch(1).deltaPosition) / 2f * -cameraPosZ * dragSpeedTouch;
 							}
 							curTouchesDist = Input.GetTouch(0).position - Input.GetTouch(1).position;
 							prevTouchesDist = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
 							deltaPinch = prevTouchesDist.magnitude - curTouchesDist.magnitude;
-							float num = deltaPinch * (0f - cameraPosZ * dragSpeedTouch * zoomSpeedTouch);
-							Camera.main.transform.Translate(0f - touchDeltaPosition.x, 0f - touchDeltaPosition.y, 0f - num);
+							float num = deltaPinch * (-cameraPosZ * dragSpeedTouch * zoomSpeedTouch);
+							Camera.main.transform.Translate(-touchDeltaPosition.x, -touchDeltaPosition.y, -num);
 							allFramed = false;
 						}
 						Vector3 position = GameObject.Find("DummyCenterObj").transform.position;
@@ -1662,11 +1662,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			if (Input.GetMouseButton(1) || (((Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)) && Input.GetMouseButton(0))))
 			{
-				deltaMousePosition = (Input.mousePosition - lastMousePosition) * (0f - cameraPosZ) * panSpeedMouse;
+				deltaMousePosition = (Input.mousePosition - lastMousePosition) * -cameraPosZ * panSpeedMouse;
 				lastMousePosition = Input.mousePosition;
-				mousePosX = deltaMousePosition.x / ((float)Screen.height * 1f);
-				mousePosY = deltaMousePosition.y / ((float)Screen.height * 1f);
-				Camera.main.transform.Translate(0f - mousePosX, 0f - mousePosY, 0f);
+				mousePosX = deltaMousePosition.x / Screen.height;
+				mousePosY = deltaMousePosition.y / Screen.height;
+				Camera.main.transform.Translate(-mousePosX, -mousePosY, 0f);
 				if (mousePosX != 0f || mousePosY != 0f)
 				{
 					allFramed = false;
@@ -1694,7 +1694,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			if (Input.GetAxis("Mouse ScrollWheel") != 0f && !framingItem)
 			{
-				cameraPosZ += Input.GetAxis("Mouse ScrollWheel") * (0f - cameraPosZ * zoomSpeedMouse);
+				cameraPosZ += Input.GetAxis("Mouse ScrollWheel") * (-cameraPosZ * zoomSpeedMouse);
 				Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, cameraPosZ);
 				allFramed = false;
 			}
@@ -1962,9 +1962,9 @@ public class CameraMovHeartPrev : MonoBehaviour
 	public virtual void DragSpeedTouch()
 	{
 		float num = 0f;
-		float num2 = (float)Screen.dpi * 1f;
-		float num3 = (float)Screen.width * 1f;
-		float num4 = (float)Screen.height * 1f;
+		float num2 = Screen.dpi;
+		float num3 = Screen.width;
+		float num4 = Screen.height;
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			if (num3 < num4)
@@ -1994,7 +1994,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 		}
 		else if (Screen.width > Screen.height)
 		{
-			dragSpeedTouch = (float)Screen.width * 1f / ((float)Screen.height * 1f) * num;
+			dragSpeedTouch = (float)Screen.width / Screen.height * num;
 		}
 	}
 
@@ -2111,11 +2111,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 		float height = Screen.height;
 		if (itemHorizExtent / itemVertExtent > width / height)
 		{
-			cameraPosZ = 0f - (itemHorizExtent * (1f / Mathf.Tan(hFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
+			cameraPosZ = -(itemHorizExtent * (1f / Mathf.Tan(hFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
 		}
 		else
 		{
-			cameraPosZ = 0f - (itemVertExtent * (1f / Mathf.Tan(vFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
+			cameraPosZ = -(itemVertExtent * (1f / Mathf.Tan(vFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
 		}
 		framingItem = true;
 	}
