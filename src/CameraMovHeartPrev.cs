@@ -793,9 +793,9 @@ public class CameraMovHeartPrev : MonoBehaviour
 		styleBoxInfoTitle.normal.textColor = new Color(1f, 0.7f, 0f);
 		styleBoxInfoTitle.alignment = TextAnchor.MiddleCenter;
 		styleBoxInfoTitle.font = font1;
-		string text = "HEART - 3D Atlas of Anatomy Lite";
-		string text2 = "1.0";
-		boxInfoContentText = new GUIContent(text + "\nVersion: " + text2 + "\n\nDeveloped by:\nNorthbeam Media S.r.l.\nAlex Carter - Jamie Lane - Robin Hale\n\nMedical Consultancy:\nDr. Morgan Reed - Dr. Taylor Quinn\n\n\nCopyright © 2014 Northbeam Media S.r.l.\nAll rights reserved");
+		string appName = "HEART - 3D Atlas of Anatomy Lite";
+		string appVersion = "1.0";
+		boxInfoContentText = new GUIContent(appName + "\nVersion: " + appVersion + "\n\nDeveloped by:\nNorthbeam Media S.r.l.\nAlex Carter - Jamie Lane - Robin Hale\n\nMedical Consultancy:\nDr. Morgan Reed - Dr. Taylor Quinn\n\n\nCopyright © 2014 Northbeam Media S.r.l.\nAll rights reserved");
 		styleBoxInfoContent_width = styleBoxInfo_width;
 		styleBoxInfoContent_height = styleBoxInfo_height - styleBoxInfoTitle_height;
 		styleBoxInfoContent.fontSize = (int)(uiScaleDimension * 0.035f);
@@ -1042,8 +1042,8 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			if (Screen.dpi > 0)
 			{
-				float num = screenSmallerSide / Screen.dpi;
-				if (num > 4f)
+				float smallerSideInches = screenSmallerSide / Screen.dpi;
+				if (smallerSideInches > 4f)
 				{
 					uiScaleDimension = screenSmallerSide / 1.5f;
 				}
@@ -1537,8 +1537,8 @@ public class CameraMovHeartPrev : MonoBehaviour
 							curTouchesDist = Input.GetTouch(0).position - Input.GetTouch(1).position;
 							prevTouchesDist = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
 							deltaPinch = prevTouchesDist.magnitude - curTouchesDist.magnitude;
-							float num = deltaPinch * (-cameraPosZ * dragSpeedTouch * zoomSpeedTouch);
-							Camera.main.transform.Translate(-touchDeltaPosition.x, -touchDeltaPosition.y, -num);
+							float zoomDelta = deltaPinch * (-cameraPosZ * dragSpeedTouch * zoomSpeedTouch);
+							Camera.main.transform.Translate(-touchDeltaPosition.x, -touchDeltaPosition.y, -zoomDelta);
 							allFramed = false;
 						}
 						Vector3 position = GameObject.Find("DummyCenterObj").transform.position;
@@ -1961,40 +1961,40 @@ public class CameraMovHeartPrev : MonoBehaviour
 
 	public virtual void DragSpeedTouch()
 	{
-		float num = 0f;
-		float num2 = Screen.dpi;
-		float num3 = Screen.width;
-		float num4 = Screen.height;
+		float speed = 0f;
+		float dpi = Screen.dpi;
+		float width = Screen.width;
+		float height = Screen.height;
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			if (num3 < num4)
+			if (width < height)
 			{
-				num = Mathf.Sqrt(num2) / Mathf.Sqrt(num3) / 2500f;
+				speed = Mathf.Sqrt(dpi) / Mathf.Sqrt(width) / 2500f;
 			}
-			else if (num3 > num4)
+			else if (width > height)
 			{
-				num = Mathf.Sqrt(num2) / Mathf.Sqrt(num4) / 2500f;
+				speed = Mathf.Sqrt(dpi) / Mathf.Sqrt(height) / 2500f;
 			}
 		}
 		else if (Application.platform == RuntimePlatform.Android)
 		{
-			if (num3 < num4)
+			if (width < height)
 			{
-				num = Mathf.Sqrt(num2) / Mathf.Sqrt(num3) / 800f;
+				speed = Mathf.Sqrt(dpi) / Mathf.Sqrt(width) / 800f;
 			}
-			else if (num3 > num4)
+			else if (width > height)
 			{
-				num = Mathf.Sqrt(num2) / Mathf.Sqrt(num4) / 800f;
+				speed = Mathf.Sqrt(dpi) / Mathf.Sqrt(height) / 800f;
 			}
 		}
 		Debug.Log("Screen.width: " + Screen.width);
 		if (Screen.width < Screen.height)
 		{
-			dragSpeedTouch = num;
+			dragSpeedTouch = speed;
 		}
 		else if (Screen.width > Screen.height)
 		{
-			dragSpeedTouch = (float)Screen.width / Screen.height * num;
+			dragSpeedTouch = (float)Screen.width / Screen.height * speed;
 		}
 	}
 
