@@ -2095,9 +2095,9 @@ public class CameraMovHeartPrev : MonoBehaviour
 	public virtual void calculateFOV()
 	{
 		vFOV = Camera.main.fieldOfView;
-		vFOVInRads = vFOV * ((float)Math.PI / 180f);
+		vFOVInRads = vFOV * Mathf.Deg2Rad;
 		hFOVInRads = 2f * Mathf.Atan(Mathf.Tan(vFOVInRads / 2f) * Camera.main.aspect);
-		hFOV = hFOVInRads * 57.29578f;
+		hFOV = hFOVInRads * Mathf.Rad2Deg;
 	}
 
 	public virtual void frameItemCamera()
@@ -2111,11 +2111,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 		float height = Screen.height;
 		if (itemHorizExtent / itemVertExtent > width / height)
 		{
-			cameraPosZ = -(itemHorizExtent * (1f / Mathf.Tan(hFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
+			cameraPosZ = -(itemHorizExtent * (1f / Mathf.Tan(hFOV / 2f * Mathf.Deg2Rad)) + Mathf.Abs(minBoundingBoxZ));
 		}
 		else
 		{
-			cameraPosZ = -(itemVertExtent * (1f / Mathf.Tan(vFOV / 2f * ((float)Math.PI / 180f))) + Mathf.Abs(minBoundingBoxZ));
+			cameraPosZ = -(itemVertExtent * (1f / Mathf.Tan(vFOV / 2f * Mathf.Deg2Rad)) + Mathf.Abs(minBoundingBoxZ));
 		}
 		framingItem = true;
 	}

@@ -85,7 +85,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		internal const float Deg2Rad = (float)Math.PI / 180f;
+		public const float Deg2Rad = (float)Math.PI / 180f;
+		public const float Rad2Deg = 57.29578f;
 
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
