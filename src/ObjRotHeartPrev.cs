@@ -228,8 +228,4 @@ public class ObjRotHeartPrev : MonoBehaviour
 				}
 				
 		}
-		
-		public virtual void Main ()
-		{
-		}
 }
