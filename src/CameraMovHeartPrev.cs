@@ -1710,8 +1710,8 @@ public class CameraMovHeartPrev : MonoBehaviour
 			}
 			if (Input.GetMouseButtonUp(0) && !ObjRotHeartPrev.isRotating && !framingItem && !Input.GetKey(KeyCode.LeftControl) && !Input.GetKey(KeyCode.RightControl))
 			{
-				Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
-				if (Physics.Raycast(ray2, out hit))
+				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				if (Physics.Raycast(ray, out hit))
 				{
 					Debug.Log(hit.collider.gameObject.name);
 					deselectAll();
