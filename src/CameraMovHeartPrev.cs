@@ -1594,23 +1594,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 							tableName = hit.collider.tag;
 							if (tableName == "heartModels")
 							{
-								heartModelIdString = hit.collider.gameObject.name;
-								heartModelId = int.Parse(heartModelIdString);
-								heartModelName = heartModelReadDB()[0];
-								itemSelected = true;
-								pinSelected = false;
-								hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-								noSelection = false;
+								selectHeartModel();
 							}
 							else if (tableName == "heartModel_pins")
 							{
-								heartModelPinIdString = hit.collider.gameObject.name;
-								heartModelPinId = int.Parse(heartModelPinIdString);
-								pinName = heartModelPinReadDB();
-								pinSelected = true;
-								itemSelected = false;
-								hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-								noSelection = false;
+								selectHeartModelPin();
 							}
 						}
 						else
@@ -1718,23 +1706,11 @@ public class CameraMovHeartPrev : MonoBehaviour
 					tableName = hit.collider.tag;
 					if (tableName == "heartModels")
 					{
-						heartModelIdString = hit.collider.gameObject.name;
-						heartModelId = int.Parse(heartModelIdString);
-						heartModelName = heartModelReadDB()[0];
-						itemSelected = true;
-						pinSelected = false;
-						hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-						noSelection = false;
+						selectHeartModel();
 					}
 					else if (tableName == "heartModel_pins")
 					{
-						heartModelPinIdString = hit.collider.gameObject.name;
-						heartModelPinId = int.Parse(heartModelPinIdString);
-						pinName = heartModelPinReadDB();
-						pinSelected = true;
-						itemSelected = false;
-						hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-						noSelection = false;
+						selectHeartModelPin();
 					}
 				}
 				else
@@ -2305,6 +2281,28 @@ public class CameraMovHeartPrev : MonoBehaviour
 	public virtual string heartModelPinReadDB()
 	{
 		return db.heartModelPinReadDB(tableName, heartModelPinId);
+	}
+
+	public virtual void selectHeartModel()
+	{
+		heartModelIdString = hit.collider.gameObject.name;
+		heartModelId = int.Parse(heartModelIdString);
+		heartModelName = heartModelReadDB()[0];
+		itemSelected = true;
+		pinSelected = false;
+		hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+		noSelection = false;
+	}
+
+	public virtual void selectHeartModelPin()
+	{
+		heartModelPinIdString = hit.collider.gameObject.name;
+		heartModelPinId = int.Parse(heartModelPinIdString);
+		pinName = heartModelPinReadDB();
+		pinSelected = true;
+		itemSelected = false;
+		hit.collider.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+		noSelection = false;
 	}
 
 	public virtual void deselectAll()
