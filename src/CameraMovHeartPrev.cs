@@ -1166,7 +1166,7 @@ public class CameraMovHeartPrev : MonoBehaviour
 			{
 				styleButtonFrameAll.normal.background = bgButtonFrameAll;
 			}
-			else if (allFramed)
+			else
 			{
 				styleButtonFrameAll.normal.background = bgButtonFrameAllOn;
 			}
